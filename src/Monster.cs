@@ -81,9 +81,10 @@ public class Monster : MonoBehaviour {
 			GameManager.scoreHighscore = PlayerPrefs.GetInt("scoreHighscore");
 		}
 		if(GameManager.totalScore >= GameManager.totalHighscore){
+			GameManager.totalHighscore=GameManager.totalScore;
 			PlayerPrefs.SetInt("totalHighscore", GameManager.totalScore);
 		}else{
-			GameManager.totalScore = PlayerPrefs.GetInt("totalHighscore");
+			GameManager.totalHighscore = PlayerPrefs.GetInt("totalHighscore");
 		}
 	}
 

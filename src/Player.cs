@@ -115,9 +115,10 @@ public class Player : MonoBehaviour {
 			GameManager.scoreHighscore = PlayerPrefs.GetInt("scoreHighscore");
 		}
 		if(GameManager.totalScore >= GameManager.totalHighscore){
+			GameManager.totalHighscore=GameManager.totalScore;
 			PlayerPrefs.SetInt("totalHighscore", GameManager.totalScore);
 		}else{
-			GameManager.totalScore = PlayerPrefs.GetInt("totalHighscore");
+			GameManager.totalHighscore = PlayerPrefs.GetInt("totalHighscore");
 		}
 	}
 	

@@ -41,11 +41,7 @@ namespace UnityEngine
 			return Result<T>(className + "." + field);
 		}
 
-		public T CallStatic<T>(string method, params object[] args)
-		{
-			Print(method, args);
-			return Result<T>(className + "." + method + "()");
-		}
+		public T CallStatic<T>(string method, params object[] args) { return Call<T>(method, args); }
 
 		public override string ToString() { return className; }
 	}

@@ -19,6 +19,7 @@ public class Screenshot : MonoBehaviour {
 		screenshotTex.ReadPixels(new Rect(0,0,Screen.width, Screen.height), 0, 0);
 		screenshotTex.Apply();
 		var dataToSave = screenshotTex.EncodeToPNG();
+		Destroy(screenshotTex);
 		// A time-and-date suffix keeps file names unique per second, e.g. 143005-21-06-2024.
 		var destination = Path.Combine(Application.persistentDataPath, destinationFolder + DateTime.Now.ToString("HHmmss-dd-MM-yyyy") + ".png");
 		var textShare = shareText + url;
@@ -32,7 +33,7 @@ public class Screenshot : MonoBehaviour {
 		var uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + destination);
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), textShare);
-		intentObject.Call<AndroidJavaObject>("setType", "image/jpeg");
+		intentObject.Call<AndroidJavaObject>("setType", "image/png");
 		
 		// Uses Unity's current Android activity to launch the share chooser; works only on
 		// Android.

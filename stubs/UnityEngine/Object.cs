@@ -43,8 +43,12 @@ namespace UnityEngine
 			return clone;
 		}
 
-		/// <summary>Removes a GameObject and its children at the end of the frame.</summary>
-		public static void Destroy(Object o) { Host.doomed.Add((GameObject)o); }
+		/// <summary>Removes a GameObject and its children at the end of the frame; other objects at once.</summary>
+		public static void Destroy(Object o)
+		{
+			if (o is GameObject g) Host.doomed.Add(g);
+			else o.destroyed = true;
+		}
 
 		public static void DestroyImmediate(Object o) { ((GameObject)o).Remove(); }
 	}

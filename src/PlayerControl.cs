@@ -107,7 +107,7 @@ public class PlayerControl : MonoBehaviour
 							TouchManager.touchDownPosition = new Vector3(hit.transform.position.x, TouchManager.touchDownPosition.y, TouchManager.touchDownPosition.z);
 							// The snapped target is saved so it can be restored each frame while
 							// moving, overriding later drags.
-							tempTouchDownPosition = TouchManager.touchDownPosition;;
+							tempTouchDownPosition = TouchManager.touchDownPosition;
 
 							//Climb Up
 							if (hit.transform.position.y > transform.position.y)
@@ -125,7 +125,7 @@ public class PlayerControl : MonoBehaviour
 								else 
 								{
 									hit.collider.gameObject.animation.Play("LadderWrong");
-									GameObject clone = Instantiate (error, TouchManager.touchDownPosition, Quaternion.identity) as GameObject;
+									Instantiate (error, TouchManager.touchDownPosition, Quaternion.identity);
 								}
 							}
 							//Climb Down
@@ -139,7 +139,7 @@ public class PlayerControl : MonoBehaviour
 							else 
 							{
 								hit.collider.gameObject.animation.Play("LadderWrong");
-								GameObject clone = Instantiate (error, TouchManager.touchDownPosition, Quaternion.identity) as GameObject;
+								Instantiate (error, TouchManager.touchDownPosition, Quaternion.identity);
 							}
 						}
 						else if (hit.collider.tag == "Crystal" || hit.collider.tag == "Battery")
@@ -147,7 +147,7 @@ public class PlayerControl : MonoBehaviour
 							// Pickups keep the touch y and snap only x, and clear both climb
 							// flags, so the player walks sideways to them.
 							TouchManager.touchDownPosition = new Vector3(hit.transform.position.x, TouchManager.touchDownPosition.y, TouchManager.touchDownPosition.z);
-							tempTouchDownPosition = TouchManager.touchDownPosition;;
+							tempTouchDownPosition = TouchManager.touchDownPosition;
 							Player.climbUp = false;
 							Player.climbDown = false;
 							Player.playerState = "Move";
@@ -162,7 +162,7 @@ public class PlayerControl : MonoBehaviour
 						// on every held frame.
 						if (Input.GetMouseButtonDown(0))
 						{
-							GameObject clone = Instantiate(error, TouchManager.touchDownPosition, Quaternion.identity) as GameObject;
+							Instantiate(error, TouchManager.touchDownPosition, Quaternion.identity);
 						}
 					}
 				}

@@ -15,13 +15,13 @@ public class Tutorial : MonoBehaviour {
 	private bool tutorialCrystalShown;
 	private bool tutorialLadderShown;
 
-	private GameObject tutorial1;
-	private GameObject tutorial2;
-	private GameObject tutorial3;
+	private GameObject monsterHint;
+	private GameObject ladderHint;
+	private GameObject crystalHint;
 
-	private GameObject target1;
-	private GameObject target2;
-	private GameObject target3;
+	private GameObject monsterTarget;
+	private GameObject ladderTarget;
+	private GameObject crystalTarget;
 
 	// Use this for initialization
 	void Start () {
@@ -40,50 +40,50 @@ public class Tutorial : MonoBehaviour {
 
 		// Until a hint exists it is looked up by name each frame, so the names set in
 		// OnTriggerEnter2D must match these Find strings.
-		if (tutorial1 != null) {
+		if (monsterHint != null) {
 
-			if(target1 != null){
-				tutorial1.transform.position = new Vector3(target1.transform.position.x, target1.transform.position.y + 1.5f, target1.transform.position.z);
+			if(monsterTarget != null){
+				monsterHint.transform.position = new Vector3(monsterTarget.transform.position.x, monsterTarget.transform.position.y + 1.5f, monsterTarget.transform.position.z);
 			}
 			else{
 				// The target is gone, so the hint goes with it; the field then reads as null and
 				// the search resumes next frame.
-				DestroyImmediate(tutorial1.gameObject);
+				DestroyImmediate(monsterHint.gameObject);
 			}
 
 		} else {
 
-			tutorial1 = GameObject.Find("TutorialMonster");
+			monsterHint = GameObject.Find("TutorialMonster");
 		}
 
-		if (tutorial2 != null) {
+		if (ladderHint != null) {
 			
-			if(target2 != null){
+			if(ladderTarget != null){
 				// Offsets must equal those used at spawn (1.5, 4.5, 0.5) or the hint jumps on its
 				// first frame.
-				tutorial2.transform.position = new Vector3(target2.transform.position.x, target2.transform.position.y + 4.5f, target2.transform.position.z);
+				ladderHint.transform.position = new Vector3(ladderTarget.transform.position.x, ladderTarget.transform.position.y + 4.5f, ladderTarget.transform.position.z);
 			}
 			else{
-				DestroyImmediate(tutorial2.gameObject);
+				DestroyImmediate(ladderHint.gameObject);
 			}
 			
 		} else {
 			
-			tutorial2 = GameObject.Find("TutorialLadder");
+			ladderHint = GameObject.Find("TutorialLadder");
 		}
 
-		if (tutorial3 != null) {
+		if (crystalHint != null) {
 			
-			if(target3 != null){
-				tutorial3.transform.position = new Vector3(target3.transform.position.x, target3.transform.position.y + 0.5f, target3.transform.position.z);
+			if(crystalTarget != null){
+				crystalHint.transform.position = new Vector3(crystalTarget.transform.position.x, crystalTarget.transform.position.y + 0.5f, crystalTarget.transform.position.z);
 			}
 			else{
-				DestroyImmediate(tutorial3.gameObject);
+				DestroyImmediate(crystalHint.gameObject);
 			}
 			
 		} else {
 			
-			tutorial3 = GameObject.Find("TutorialCrystal");
+			crystalHint = GameObject.Find("TutorialCrystal");
 		}
 
 		switch (GameManager.gameState)
@@ -108,7 +108,7 @@ public class Tutorial : MonoBehaviour {
 		// stops its hint.
 		if (other.collider2D.name == "Monster" && !tutorialMonsterShown) {
 
-			target1 = other.gameObject;
+			monsterTarget = other.gameObject;
 
 			GameObject c = (GameObject)Instantiate(tutorialMonster, new Vector3(other.transform.position.x, other.transform.position.y + 1.5f, other.transform.position.z), Quaternion.identity);
 			c.name = "TutorialMonster";
@@ -119,7 +119,7 @@ public class Tutorial : MonoBehaviour {
 
 		if (other.collider2D.name == "Ladder" && !tutorialLadderShown) {
 			
-			target2 = other.gameObject;
+			ladderTarget = other.gameObject;
 			
 			GameObject c = (GameObject)Instantiate(tutorialLadder, new Vector3(other.transform.position.x, other.transform.position.y + 4.5f, other.transform.position.z), Quaternion.identity);
 			c.name = "TutorialLadder";
@@ -130,7 +130,7 @@ public class Tutorial : MonoBehaviour {
 
 		if (other.collider2D.tag == "Crystal" && !tutorialCrystalShown) {
 			
-			target3 = other.gameObject;
+			crystalTarget = other.gameObject;
 			
 			GameObject c = (GameObject)Instantiate(tutorialCrystal, new Vector3(other.transform.position.x, other.transform.position.y + 0.5f, other.transform.position.z), Quaternion.identity);
 			c.name = "TutorialCrystal";

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, played on the example's scenes as the example plays them, then the rules
-/// the jobs rest on. The tests share the game's static state, so they run one after another.
+/// One test for each thing the game does, played on the example's scenes as the example plays them,
+/// then the rules those rest on. The tests share the game's static state, so they run one after another.
 /// </summary>
 public class GameTests
 {
